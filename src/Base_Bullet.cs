@@ -48,6 +48,7 @@ public class Base_Bullet : MonoBehaviour {
 					break;
 				_homingCounter = HomingUpdate;
 				HomingTicks--;
+				Velocity += (Target.transform.position - transform.position).normalized * HomingInfluence;
 				// HomingTicks reaching zero turns the bullet SIMPLE; starting it at zero or below
 				// never reaches zero by decrementing.
 				if(HomingTicks == 0)

@@ -52,6 +52,7 @@ public class CameraController : MonoBehaviour {
 
 	public void GetHit(float health, float maxHealth) {
 		_hit = true;
+		_lastReportedHealth = health;
 		// Shake grows with damage taken, e.g. health 2 of 6 gives 0.67.
 		_hitForce = Mathf.Clamp((maxHealth - health)/maxHealth, 0f, 1f);
 	}
