@@ -155,8 +155,6 @@ public class JobTests
 		Assert.Equal(2, Enemies.Length);
 		Assert.All(Enemies, e => Assert.Equal(3, e.GetComponent<Enemy_Health>().Health));
 		Assert.Equal(10, slider.maxValue);
-		Run("600");
-		Assert.Equal(4, Enemies.Length);
 	}
 
 	[Fact]
@@ -312,5 +310,122 @@ public class JobTests
 		float still = camera.position.x;
 		Run("1");
 		Assert.Equal(still, camera.position.x, 3);
+	}
+
+	static Vector3[] Volley(Base_Spawner.spawnerType type)
+	{
+		Base_Spawner gun = Gun(type, 4);
+		gun.Frequency = 0;
+		Run("1");
+		gun.gameObject.SetActive(false);
+		return Live<Base_Bullet>().Where(b => b.transform.position.z == 12).Select(b => b.Velocity).ToArray();
+	}
+
+	[Fact]
+	public void SpawnersSpreadTheirFanAndAimAtThePlayer()
+	{
+		float sin = 0.2588f, cos = 0.9659f;
+		Run("1 Space", "play", "12 J");
+		Vector3[] shots = Live<Base_Character_Bullet>().Select(b => b._velocity).ToArray();
+		Assert.Equal(3, shots.Length);
+		Near(new Vector3(sin, 0, cos) * 20, shots[0]);
+		Near(new Vector3(0, 0, 20), shots[1]);
+		Near(new Vector3(-sin, 0, cos) * 20, shots[2]);
+		Vector3[] region = Volley(Base_Spawner.spawnerType.REGION);
+		Near(new Vector3(-sin, 0, -cos), region[0]);
+		Near(new Vector3(0, 0, -1), region[1]);
+		Near(new Vector3(sin, 0, -cos), region[2]);
+		Vector3 aim = (Named("Player").transform.position - new Vector3(4, 0, 12)).normalized;
+		Near(aim, Assert.Single(Volley(Base_Spawner.spawnerType.HOMING)), 0.02f);
+		Vector3[] fan = Volley(Base_Spawner.spawnerType.HOMING_REGION);
+		Near(aim, fan[1]);
+		Assert.All(new[] { fan[0], fan[2] }, v => Assert.Equal(0.2611f, Vector3.Distance(aim, v), 3));
+	}
+
+	[Fact]
+	public void BurnoutSpawnersRestAndResumeOthersStop()
+	{
+		Base_Spawner burnout = Gun(Base_Spawner.spawnerType.SIMPLE, -8);
+		burnout.burnout = true;
+		burnout.LifeTime = 1;
+		burnout.burnoutTime = 1;
+		GameObject plain = Gun(Base_Spawner.spawnerType.SIMPLE, 8).gameObject;
+		plain.GetComponent<Base_Spawner>().LifeTime = 1;
+		List<(int, float)> shots = new List<(int, float)>();
+		HashSet<Base_Bullet> seen = new HashSet<Base_Bullet>();
+		for (int frame = 1; frame <= 240; frame++)
+		{
+			Run("1");
+			foreach (Base_Bullet b in Live<Base_Bullet>().Where(seen.Add))
+				shots.Add((frame, b.transform.position.x));
+		}
+		int Count(float x, int from, int to) { return shots.Count(s => s.Item2 == x && s.Item1 >= from && s.Item1 <= to); }
+		Assert.Equal(new[] { 0, 8, 0, 8 }, new[] { Count(-8, 1, 55), Count(-8, 65, 125), Count(-8, 130, 175), Count(-8, 185, 240) });
+		Assert.Equal(new[] { 8, 0 }, new[] { Count(8, 1, 61), Count(8, 62, 240) });
+		Assert.Null(plain.GetComponent<Base_Spawner>());
+	}
+
+	[Fact]
+	public void EnemiesDieOnTheHitBelowZeroAndScoreOnce()
+	{
+		GameObject enemy = (GameObject)Object.Instantiate(MainLevel._EnemyTypes[0]);
+		Run("1");
+		enemy.GetComponent<Enemy_Health>().GetHit();
+		Run("1");
+		Assert.True(enemy);
+		enemy.GetComponent<Enemy_Health>().GetHit();
+		Run("1");
+		Assert.False(enemy);
+		Assert.Equal(10, Get<Score_Keeper>("Score-Screen").myScore);
+	}
+
+	[Fact]
+	public void WavesFollowTheCountdownAfterTheLastEnemyAndTheTimer()
+	{
+		Tough();
+		Run("1 Space", "play", "310", "120");
+		foreach (GameObject enemy in Enemies)
+			Object.Destroy(enemy);
+		Run("295");
+		Assert.Empty(Enemies);
+		Run("10");
+		Assert.Equal(2, Enemies.Length);
+		Run("610");
+		Assert.Equal(4, Enemies.Length);
+		Run("600");
+		Assert.Equal(7, Enemies.Length);
+	}
+
+	[Fact]
+	public void HitsWaitHalfASecondAndTheShieldRechargesInFortySeconds()
+	{
+		Character_Health health = Get<Character_Health>("Player");
+		Run("1");
+		health.OnHit();
+		health.OnHit();
+		Run("29");
+		health.OnHit();
+		Assert.Equal(5, health.health);
+		Run("2");
+		health.OnHit();
+		Assert.Equal(4, health.health);
+		Run("2360");
+		Assert.Equal(4, health.health);
+		Run("20");
+		Assert.Equal(6, health.health);
+	}
+
+	[Fact]
+	public void ScoresFileKeepsEveryGame()
+	{
+		Run("1 Space", "play");
+		Get<Score_Keeper>("Score-Screen").AddScore(30);
+		EndGame();
+		Assert.True(File.Exists("Scores.txt"));
+		Level.Load();
+		Run("1 Space", "play");
+		Get<Score_Keeper>("Score-Screen").AddScore(40);
+		EndGame();
+		Assert.Equal("No-Name : 30\nNo-Name : 40\n", Get<Text>("High-Score").text);
 	}
 }
