@@ -21,7 +21,10 @@ public static class Program
 	public static void Command(string line)
 	{
 		string[] words = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
-		if (words.Length == 0 || !Named(words[0] == "play" || words[0] == "hard" ? "Menu" : "End-Screen").activeSelf && !char.IsDigit(words[0][0]))
+		if (words.Length == 0)
+			return;
+		string screen = words[0] == "play" || words[0] == "hard" ? "Menu" : "End-Screen";
+		if (!char.IsDigit(words[0][0]) && !Named(screen).activeSelf)
 			return;
 		SceneState state = GameObject.Find("Scene-State").GetComponent<SceneState>();
 		LevelScript level = GameObject.Find("MainLevel").GetComponent<LevelScript>();
