@@ -18,8 +18,7 @@ public class JobTests
 		Level.Load();
 	}
 
-	static GameObject Named(string name) { return Engine.Objects.First(o => o.name == name); }
-	static T Get<T>(string name) where T : Component { return Named(name).GetComponent<T>(); }
+	static T Get<T>(string name) where T : Component { return Program.Named(name).GetComponent<T>(); }
 	static LevelScript MainLevel { get { return Get<LevelScript>("MainLevel"); } }
 	static GameObject[] Enemies { get { return GameObject.FindGameObjectsWithTag("Enemy"); } }
 	static IEnumerable<T> Live<T>() where T : Component { return Engine.Objects.Where(o => o.activeSelf && o.GetComponent<T>()).Select(o => o.GetComponent<T>()); }
@@ -72,7 +71,7 @@ public class JobTests
 	[Fact]
 	public void TitlePromptPulsesUntilSpaceShowsTheMenu()
 	{
-		Transform prompt = Named("SpaceToStart").transform;
+		Transform prompt = Program.Named("SpaceToStart").transform;
 		float min = 1, max = 1;
 		for (int i = 0; i < 200; i++)
 		{
@@ -83,18 +82,18 @@ public class JobTests
 		Assert.InRange(max, 1.2f, 1.21f);
 		Assert.InRange(min, 0.79f, 0.8f);
 		Run("1 Space");
-		Assert.False(Named("SpaceToStart").activeSelf);
-		Assert.True(Named("Menu").activeSelf);
+		Assert.False(Program.Named("SpaceToStart").activeSelf);
+		Assert.True(Program.Named("Menu").activeSelf);
 	}
 
 	[Fact]
 	public void PlayStartsANormalGame()
 	{
 		Run("1 Space", "play", "310");
-		Assert.False(Named("Menu").activeSelf);
-		Assert.True(Named("Game-GUI").activeSelf);
-		Transform camera = Named("Camera").transform;
-		Near(Named("Camera-Game").transform.position, camera.position);
+		Assert.False(Program.Named("Menu").activeSelf);
+		Assert.True(Program.Named("Game-GUI").activeSelf);
+		Transform camera = Program.Named("Camera").transform;
+		Near(Program.Named("Camera-Game").transform.position, camera.position);
 		Near(new Vector3(0, -0.7193f, 0.6947f), camera.rotation * new Vector3(0, 0, 1));
 		Assert.Equal(2, Enemies.Length);
 	}
@@ -115,14 +114,14 @@ public class JobTests
 	[Fact]
 	public void ShipMovesWithinItsBoundsOnlyInGame()
 	{
-		Transform player = Named("Player").transform;
+		Transform player = Program.Named("Player").transform;
 		Run("1 Space", "60 D");
 		Near(new Vector3(0, 0, -4), player.position);
 		Run("play", "30 D LeftShift", "30 Z");
 		Near(new Vector3(2, 0, 0), player.position);
 		Run("150 D");
 		Near(new Vector3(10, 0, 0), player.position);
-		Near(Quaternion.Euler(new Vector3(-120, -90, 90)) * new Vector3(1, 2, 3), Named("Ship").transform.rotation * new Vector3(1, 2, 3));
+		Near(Quaternion.Euler(new Vector3(-120, -90, 90)) * new Vector3(1, 2, 3), Program.Named("Ship").transform.rotation * new Vector3(1, 2, 3));
 		Run("300 S Q");
 		Near(new Vector3(-10, 0, -5), player.position);
 	}
@@ -203,11 +202,11 @@ public class JobTests
 	{
 		Run("1 Space", "play");
 		GameObject shot = MainLevel._EnemyTypes[0].GetComponent<Base_Spawner>().Bullet;
-		Transform camera = Named("Camera").transform;
+		Transform camera = Program.Named("Camera").transform;
 		for (int hit = 1; hit <= 4; hit++)
 		{
 			Run("60");
-			((GameObject)Object.Instantiate(shot)).transform.position = Named("Player").transform.position;
+			((GameObject)Object.Instantiate(shot)).transform.position = Program.Named("Player").transform.position;
 			float x = camera.position.x;
 			Run("3");
 			Assert.Equal(6 - hit, Get<Character_Health>("Player").health);
@@ -220,8 +219,8 @@ public class JobTests
 	public void AGameThroughTheButtonsEndsOnTheEndScreen()
 	{
 		Run("60 Space", "play", "600 J", "6600");
-		Assert.True(Named("End-Screen").activeSelf);
-		Assert.False(Named("Player").activeSelf);
+		Assert.True(Program.Named("End-Screen").activeSelf);
+		Assert.False(Program.Named("Player").activeSelf);
 		Assert.Empty(Enemies);
 		Assert.Equal("No-Name : " + Get<Score_Keeper>("Score-Screen").myScore + "\n", Get<Text>("High-Score").text);
 		Assert.Contains("No-Name", File.ReadAllText("Scores.txt"));
@@ -245,9 +244,9 @@ public class JobTests
 		Get<Score_Keeper>("Score-Screen").AddScore(30);
 		EndGame();
 		Run("restart", "1");
-		Assert.True(Named("SpaceToStart").activeSelf);
-		Assert.False(Named("End-Screen").activeSelf);
-		Near(new Vector3(0, 0, -4), Named("Player").transform.position);
+		Assert.True(Program.Named("SpaceToStart").activeSelf);
+		Assert.False(Program.Named("End-Screen").activeSelf);
+		Near(new Vector3(0, 0, -4), Program.Named("Player").transform.position);
 		Assert.Equal(6, Get<Character_Health>("Player").health);
 		Assert.Equal("Score: 0", Get<Text>("Score-Screen").text);
 		Run("1 Space", "play", "60");
@@ -258,7 +257,7 @@ public class JobTests
 	[Fact]
 	public void BackgroundScrollsAndWraps()
 	{
-		Transform background = Named("Background").transform;
+		Transform background = Program.Named("Background").transform;
 		Run("1");
 		Assert.Equal(-0.8f, background.position.z, 3);
 		background.position = new Vector3(0, 0, -204.5f);
@@ -273,7 +272,7 @@ public class JobTests
 		Base_Bullet bullet = shot.GetComponent<Base_Bullet>();
 		shot.transform.position = new Vector3(6, 0, 10);
 		bullet.SetVelocity(new Vector3(0, 0, -1));
-		bullet.SetTarget(Named("Player"));
+		bullet.SetTarget(Program.Named("Player"));
 		bullet.Speed = 8;
 		Run("30");
 		Assert.InRange(shot.transform.position.x, 0f, 5.9f);
@@ -296,7 +295,7 @@ public class JobTests
 			Get<Character_Health>("Player").OnHit();
 			Run("40");
 		}
-		Transform camera = Named("Camera").transform;
+		Transform camera = Program.Named("Camera").transform;
 		float shake = 0;
 		for (int i = 0; i < 10; i++)
 		{
@@ -335,7 +334,7 @@ public class JobTests
 		Near(new Vector3(-sin, 0, -cos), region[0]);
 		Near(new Vector3(0, 0, -1), region[1]);
 		Near(new Vector3(sin, 0, -cos), region[2]);
-		Vector3 aim = (Named("Player").transform.position - new Vector3(4, 0, 12)).normalized;
+		Vector3 aim = (Program.Named("Player").transform.position - new Vector3(4, 0, 12)).normalized;
 		Near(aim, Assert.Single(Volley(Base_Spawner.spawnerType.HOMING)), 0.02f);
 		Vector3[] fan = Volley(Base_Spawner.spawnerType.HOMING_REGION);
 		Near(aim, fan[1]);

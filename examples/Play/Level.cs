@@ -1,5 +1,4 @@
-// Does Unity's part for the scripts: the scene they expect, by name, tag and reference, and the menu's buttons.
-using System.Linq;
+// Does Unity's part for the scripts: the scene they expect, by name, tag and reference.
 using UnityEngine;
 using UnityEngine.UI;
 

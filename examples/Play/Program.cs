@@ -66,7 +66,7 @@ public static class Program
 	}
 
 	// Finds an object by name, shown or hidden.
-	static GameObject Named(string name)
+	public static GameObject Named(string name)
 	{
 		return Engine.Objects.First(o => o.name == name);
 	}
