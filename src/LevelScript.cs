@@ -75,7 +75,7 @@ public class LevelScript : MonoBehaviour {
 			amount = Mathf.FloorToInt((float)(wave / 2)) + 1;
 		}
 		for (int i = 0; i < amount; i++) {
-						int index = Mathf.FloorToInt (Random.value * _EnemyTypes.Length);
+						int index = Random.Range (0, _EnemyTypes.Length);
 						GameObject temp = (GameObject)Instantiate (_EnemyTypes [index]);
 			// Each enemy gets extra health equal to the wave's enemy count.
 			temp.GetComponent<Enemy_Health>().Health += amount;

@@ -12,7 +12,7 @@ public class Score {
 		try {
 				XmlSerializer serializer = new XmlSerializer(typeof(Score));
 				// A missing or unreadable file is ignored and the lists stay as they were.
-				FileStream stream = new FileStream("./Scores.txt", FileMode.Open);
+				using FileStream stream = new FileStream("./Scores.txt", FileMode.Open);
 				Score hs = serializer.Deserialize(stream) as Score;
 				score = hs.score;
 				name = hs.name;

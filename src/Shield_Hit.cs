@@ -35,7 +35,7 @@ public class Shield_Hit : MonoBehaviour {
         // Visibility fades from 1 after a hit to 0 in about two thirds of a second, then keeps
         // falling below zero.
         visiblity -= Time.deltaTime * 1.5f;
-        gameObject.GetComponent<Renderer>().material.SetColor("_Color", new Color(1 - (_health / _maxHealth) * 4f, (_health / _maxHealth) * 2, 0.5f, visiblity));
+        gameObject.GetComponent<Renderer>().material.SetColor("_Color", new Color((1 - (_health / _maxHealth)) * 4f, (_health / _maxHealth) * 2, 0.5f, visiblity));
 
         // Once the pulse has started it keeps running until pulser drops below zero, even if
         // health is restored.

@@ -89,5 +89,6 @@ namespace UnityEngine
 
 		public static float value { get { return (float)_random.NextDouble(); } }
 		public static float Range(float min, float max) { return min + (float)_random.NextDouble() * (max - min); }
+		public static int Range(int min, int max) { return _random.Next(min, max); }
 	}
 }
