@@ -11,7 +11,7 @@ public class CameraController : MonoBehaviour {
 	/// <summary>
 	/// The shake lasts 0.3 seconds after each hit.
 	/// </summary>
-	private float _hitLenght = 0.3f;
+	private float _hitLength = 0.3f;
 	private float _hitForce = 0.2f;
 	private bool lookAtTarget = true;
 	private float _lastReportedHealth = 6;
@@ -26,7 +26,7 @@ public class CameraController : MonoBehaviour {
 	void Update () {
 		if(_hit) {
 			_hitTime += Time.deltaTime;
-			if(_hitTime > _hitLenght) {
+			if(_hitTime > _hitLength) {
 				_hitTime = 0;
 				_hit = false;
 			}

@@ -4,8 +4,8 @@ public class Character_Health : MonoBehaviour {
 
 	public float health;
 	private float _rechargePassed;
-	private float Invic = 0.5f;
-	private float InvicTime = -1;
+	private float InvincibilityTime = 0.5f;
+	private float InvincibilityLeft = -1;
 	public float recharge = 40;
 	public GameObject endScreen;
 	// Use this for initialization
@@ -16,8 +16,8 @@ public class Character_Health : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(InvicTime >= 0) {
-			InvicTime -= Time.deltaTime;
+		if(InvincibilityLeft >= 0) {
+			InvincibilityLeft -= Time.deltaTime;
 		}
 		_rechargePassed += Time.deltaTime;
 		// Every recharge seconds the shield recharges and health is reread from it.
@@ -38,12 +38,12 @@ public class Character_Health : MonoBehaviour {
 	}
 
 	public void OnHit() {
-		// After a hit, further hits are ignored for Invic seconds.
-		if(InvicTime >= 0 )
+		// After a hit, further hits are ignored for InvincibilityTime seconds.
+		if(InvincibilityLeft >= 0 )
 			return;
 		GameObject.Find ("Shield").GetComponent<Shield_Hit> ().OnHit ();
 		// Health is always reread from the shield, which decides how much a hit costs.
 		health = GameObject.Find ("Shield").GetComponent<Shield_Hit> ().Health;
-		InvicTime = Invic;
+		InvincibilityLeft = InvincibilityTime;
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class Shield_Hit : MonoBehaviour {
-    private float visiblity;
+    private float visibility;
     private float _health;
     private float _maxHealth;
 
@@ -34,8 +34,8 @@ public class Shield_Hit : MonoBehaviour {
 	void Update () {
         // Visibility fades from 1 after a hit to 0 in about two thirds of a second, then keeps
         // falling below zero.
-        visiblity -= Time.deltaTime * 1.5f;
-        gameObject.GetComponent<Renderer>().material.SetColor("_Color", new Color((1 - (_health / _maxHealth)) * 4f, (_health / _maxHealth) * 2, 0.5f, visiblity));
+        visibility -= Time.deltaTime * 1.5f;
+        gameObject.GetComponent<Renderer>().material.SetColor("_Color", new Color((1 - (_health / _maxHealth)) * 4f, (_health / _maxHealth) * 2, 0.5f, visibility));
 
         // Once the pulse has started it keeps running until pulser drops below zero, even if
         // health is restored.
@@ -79,7 +79,7 @@ public class Shield_Hit : MonoBehaviour {
      */
 	public void OnHit() {
 		// A hit restarts the flash at full alpha.
-		this.visiblity = 1;
+		this.visibility = 1;
 		_health--;
 
         CameraController cam = GameObject.Find("Camera").GetComponent<CameraController> ();
