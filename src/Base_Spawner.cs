@@ -134,15 +134,15 @@ public class Base_Spawner : MonoBehaviour {
 			break;
 		case spawnerType.HOMING_REGION:
 			// Aims the fan's centre at the player's current position; needs Player to be non-null.
-			Vector3 normDirest = (Player.transform.position - transform.position).normalized;
+			Vector3 normPlayerDir = (Player.transform.position - transform.position).normalized;
 			for(int i = 0; i < Amount; i++) {
 				spawn = (GameObject) Instantiate(Bullet);
 				spawn.transform.position = transform.position;
 				float diff = -Angle / 2 + (Angle / (Amount - 1)) * i;
 				Vector3 ortVec = Vector3.zero;
-				ortVec.x = - normDirest.z;
-				ortVec.z = normDirest.x;
-				dir = normDirest + ortVec.normalized * Mathf.Tan(Mathf.Deg2Rad * diff);
+				ortVec.x = - normPlayerDir.z;
+				ortVec.z = normPlayerDir.x;
+				dir = normPlayerDir + ortVec.normalized * Mathf.Tan(Mathf.Deg2Rad * diff);
 				if(diff < -90.0f || diff > 90.0f)
 				{
 					dir = -dir.normalized * Speed;

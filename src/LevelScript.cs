@@ -76,9 +76,9 @@ public class LevelScript : MonoBehaviour {
 		}
 		for (int i = 0; i < amount; i++) {
 						int index = Random.Range (0, _EnemyTypes.Length);
-						GameObject temp = (GameObject)Instantiate (_EnemyTypes [index]);
+						GameObject enemy = (GameObject)Instantiate (_EnemyTypes [index]);
 			// Each enemy gets extra health equal to the wave's enemy count.
-			temp.GetComponent<Enemy_Health>().Health += amount;
+			enemy.GetComponent<Enemy_Health>().Health += amount;
 				}
 	}
 

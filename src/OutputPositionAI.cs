@@ -28,33 +28,32 @@ public class OutputPositionAI : MonoBehaviour {
 			m_TimePassed = 0;
 			if(RepositionDistance > 0)
 			{
-				// Note the horizontal distance is applied to z and the vertical one to x.
-				float _distHor = Random.value * RepositionDistance;
-				float _distVert = Random.value * RepositionDistance;
+				float distZ = Random.value * RepositionDistance;
+				float distX = Random.value * RepositionDistance;
 
 				// Moves toward the far side when below half the max, so the enemy roams across the
 				// area; half the max, not the centre of the box, is the split.
 				if(OutputPosition.x < m_XBoundaryMax / 2) {
-					OutputPosition.x += _distVert;
+					OutputPosition.x += distX;
 					if(OutputPosition.x > m_XBoundaryMax) {
 						OutputPosition.x = m_XBoundaryMax;
 					}
 				}
 				else {
-					OutputPosition.x -= _distVert;
+					OutputPosition.x -= distX;
 					if(OutputPosition.x < m_XBoundaryMin) {
 						OutputPosition.x = m_XBoundaryMin;
 					}
 				}
 
 				if(OutputPosition.z < m_ZBoundaryMax / 2) {
-					OutputPosition.z += _distHor;
+					OutputPosition.z += distZ;
 					if(OutputPosition.z > m_ZBoundaryMax) {
 						OutputPosition.z = m_ZBoundaryMax;
 					}
 				}
 				else {
-					OutputPosition.z -= _distHor;
+					OutputPosition.z -= distZ;
 					if(OutputPosition.z < m_ZBoundaryMin) {
 						OutputPosition.z = m_ZBoundaryMin;
 					}
