@@ -70,9 +70,9 @@ public class LevelScript : MonoBehaviour {
 	void SpawnWave(int wave) {
 		// Normal mode grows as floor(sqrt(wave))+1, e.g. wave 9 gives 4 enemies; hard mode
 		// floor(wave/2)+1, wave 26 gives 14.
-		int amount = Mathf.FloorToInt (Mathf.Sqrt((float)wave)) + 1;
+		int amount = Mathf.FloorToInt (Mathf.Sqrt(wave)) + 1;
 		if(_hardMode) {
-			amount = Mathf.FloorToInt((float)(wave / 2)) + 1;
+			amount = Mathf.FloorToInt(wave / 2) + 1;
 		}
 		for (int i = 0; i < amount; i++) {
 						int index = Random.Range (0, _EnemyTypes.Length);
