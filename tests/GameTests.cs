@@ -9,9 +9,9 @@ using Xunit;
 
 // Each test lets go of the last test's keys, loads the example's level afresh and drives it as the example does:
 // keys, buttons and frames.
-public class JobTests
+public class GameTests
 {
-	public JobTests()
+	public GameTests()
 	{
 		File.Delete("Scores.txt");
 		Engine.Step();
